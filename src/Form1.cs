@@ -17,6 +17,16 @@ namespace WindowsApplication1
     {
         #region Event Handling
 
+        private void Button1_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog1.Multiselect = true;
+            if (OpenFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                ListBox1.Items.AddRange(OpenFileDialog1.FileNames);
+                myfile = ListBox1.Items.Cast<string>().ToArray();
+            }
+        }
+
         private void Button2_Click(object sender, EventArgs e)
         {
             var selectItem = ListBox1.SelectedIndex;
