@@ -60,22 +60,20 @@ namespace System.Data.OleDb
                 var table = dataSet.Tables.Add(srcTable);
                 for (int i = 0; i < reader.FieldCount; i++)
                     table.Columns.Add("F" + (i + 1), typeof(string));
-                int count = 0;
                 while (reader.Read())
                 {
                     var row = table.NewRow();
                     for (int i = 0; i < reader.FieldCount; i++)
                     {
-                        object value = reader.GetValue(i);
-                        row[i] = value == null || value.ToString() == "" ? DBNull.Value : (object)Convert.ToString(value);
+                        string text = Convert.ToString(reader.GetValue(i));
+                        row[i] = text == "" ? DBNull.Value : (object)text;
                     }
 
                     table.Rows.Add(row);
-                    count++;
                 }
 
                 table.AcceptChanges();
-                return count;
+                return table.Rows.Count;
             }
         }
     }
