@@ -30,7 +30,8 @@ namespace WindowsApplication1
         private void Button2_Click(object sender, EventArgs e)
         {
             var selectItem = ListBox1.SelectedIndex;
-            ListBox1.Items.Remove(selectItem);
+            ListBox1.Items.Remove(ListBox1.SelectedItem);
+            myfile = ListBox1.Items.Cast<string>().ToArray();
             Interaction.MsgBox(selectItem);
         }
 
@@ -68,6 +69,7 @@ namespace WindowsApplication1
                 if (LikeOperator.LikeString(Path.GetExtension(filePath), ".xls*", CompareMethod.Binary) == false)
                 {
                     Interaction.MsgBox("导入Excel失败!失败原因：选择的不是Excel文件", MsgBoxStyle.OkOnly, "错误提示");
+                    return flag;
                 }
 
                 ToolStripProgressBar1.Maximum = Information.UBound((Array)myfile, 1);
@@ -75,15 +77,18 @@ namespace WindowsApplication1
                 for (int x = 0, loopTo = Information.UBound((Array)myfile, 1); x <= loopTo; x++)
                 {
                     string strConn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + myfile[x] + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
-                    var cn = new OleDbConnection(strConn);
-                    cn.Open();
-                    string strSql = "SELECT * FROM  [Sheet1$]  ";
-                    var ada = new OleDbDataAdapter(strSql, cn);
-                    ada.Fill(ds, "表" + Conversions.ToString(x));
-                    cn.Close();
+                    using (var cn = new OleDbConnection(strConn))
+                    {
+                        cn.Open();
+                        string strSql = "SELECT * FROM  [Sheet1$]  ";
+                        var ada = new OleDbDataAdapter(strSql, cn);
+                        ada.Fill(ds, "表" + Conversions.ToString(x));
+                        cn.Close();
+                    }
                     if (Operators.CompareString(Strings.Left(ds.Tables[x].Columns[ds.Tables[x].Columns.Count - 1].ColumnName, 1), "F", false) == 0)
                     {
                         int j = 0;
+                        l_title = 0;
                         do
                         {
                             if (Operators.CompareString(ds.Tables[x].Rows[j][ds.Tables[x].Columns.Count - 1].ToString(), "", false) != 0)
@@ -94,11 +99,14 @@ namespace WindowsApplication1
 
                             j = j + 1;
                         }
-                        while (j <= 5);
-                        for (int k = 0, loopTo1 = ds.Tables[x].Columns.Count - 1; k <= loopTo1; k++)
-                            ds.Tables[x].Columns[k].ColumnName = ds.Tables[x].Rows[l_title - 2][k].ToString();
-                        for (int l = 0, loopTo2 = l_title - 2; l <= loopTo2; l++)
-                            ds.Tables[x].Rows[l].Delete();
+                        while (j <= 5 & j < ds.Tables[x].Rows.Count);
+                        if (l_title > 0)
+                        {
+                            for (int k = 0, loopTo1 = ds.Tables[x].Columns.Count - 1; k <= loopTo1; k++)
+                                ds.Tables[x].Columns[k].ColumnName = ds.Tables[x].Rows[l_title - 2][k].ToString();
+                            for (int l = 0, loopTo2 = l_title - 2; l <= loopTo2; l++)
+                                ds.Tables[x].Rows[l].Delete();
+                        }
                     }
 
                     ToolStripProgressBar1.Value = x;
@@ -172,7 +180,8 @@ namespace WindowsApplication1
                 SaveFileDialog1.FileName = "导出文件";
                 SaveFileDialog1.DefaultExt = "csv";
                 SaveFileDialog1.AddExtension = true;
-                SaveFileDialog1.ShowDialog();
+                if (SaveFileDialog1.ShowDialog() != DialogResult.OK)
+                    return;
                 fileName = SaveFileDialog1.FileName;
                 if (Operators.CompareString(fileName, "", false) == 0 | Operators.CompareString(OpenFileDialog1.FileName, "", false) == 0)
                 {
@@ -185,7 +194,7 @@ namespace WindowsApplication1
                     csvnum = -1;
                     for (int loopTo = DataGridView1.ColumnCount - 1, m = 0; m <= loopTo; m++)
                     {
-                        str_header = str_header + DataGridView1.Columns[m].Name + ",";
+                        str_header = str_header + csvField(DataGridView1.Columns[m].Name) + ",";
                         if (Operators.CompareString(Strings.Left(Strings.Trim(DataGridView1.Columns[m].Name), 3), "身份证", false) == 0)
                             csvnum = m;
                     }
@@ -202,7 +211,9 @@ namespace WindowsApplication1
                                 if (DataGridView1.Rows[o].Cells[n].Value != DBNull.Value)
                                     str = Conversions.ToString(DataGridView1.Rows[o].Cells[n].Value);
                                 if (csvnum == n)
-                                    str = "\"\t" + str + "\"";
+                                    str = "\"\t" + str.Replace("\"", "\"\"") + "\"";
+                                else
+                                    str = csvField(str);
                                 str_header = str_header + str + ",";
                             }
 
@@ -214,22 +225,27 @@ namespace WindowsApplication1
                         for (int p = 0, loopTo3 = DataGridView1.Rows.Count - 2; p <= loopTo3; p++)
                         {
                             for (int q = 0, loopTo4 = DataGridView1.ColumnCount - 1; q <= loopTo4; q++)
-                                str_header = Conversions.ToString(str_header + DataGridView1.Rows[p].Cells[q].Value + ","); // '每行数据之间用"，"隔，这样Excel读出来才能区分列，如果要导出txt文件，请用“\t“隔开
+                                str_header = Conversions.ToString(str_header + csvField(Convert.ToString(DataGridView1.Rows[p].Cells[q].Value)) + ","); // '每行数据之间用"，"隔，这样Excel读出来才能区分列，如果要导出txt文件，请用“\t“隔开
                             str_header = str_header + "\r\n"; // '末行用回车结尾
                         }
                     }
 
                     writeTxt(fileName, str_header);
+                    Interaction.MsgBox("导出完毕！保存位置：" + fileName, MsgBoxStyle.OkOnly);
                 }
-
-
-
-                Interaction.MsgBox("导出完毕！保存位置：" + fileName, MsgBoxStyle.OkOnly);
             }
             catch (Exception ex)
             {
                 Interaction.MsgBox("错误：" + ex.Message, MsgBoxStyle.OkOnly, "错误提示");
             }
+        }
+
+        // '含逗号、引号或换行的值加引号，引号写两次
+        private static string csvField(string str)
+        {
+            if (str.IndexOfAny(new[] { ',', '"', '\r', '\n' }) > -1)
+                str = "\"" + str.Replace("\"", "\"\"") + "\"";
+            return str;
         }
 
         private void Button9_Click(object sender, EventArgs e)

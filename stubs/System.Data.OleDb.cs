@@ -11,7 +11,7 @@ using ExcelDataReader;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection
+    public class OleDbConnection : IDisposable
     {
         private readonly string dataSource;
 
@@ -31,6 +31,11 @@ namespace System.Data.OleDb
         public void Close()
         {
             Workbook.Dispose();
+        }
+
+        public void Dispose()
+        {
+            Workbook?.Dispose();
         }
     }
 

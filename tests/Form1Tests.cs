@@ -122,6 +122,18 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
+    public void Remove_DropsSelectedFileFromListAndMerge()
+    {
+        Add("jan.xlsx", "feb.xls", "nosheet.xlsx");
+        form.Button2.Visible = true; // 删除 is hidden in the designer
+        form.ListBox1.SelectedIndex = 2;
+        Answer(form.Button2.PerformClick, Press("OK"));
+        Assert.Equal(new[] { Path.Combine(Data, "jan.xlsx"), Path.Combine(Data, "feb.xls") }, form.ListBox1.Items.Cast<string>());
+        Assert.Empty(Answer(form.Button4.PerformClick, Press("OK")));
+        Assert.Equal(5, Column(0).Length);
+    }
+
+    [Fact]
     public void SimpleMerge_JoinsSheet1OfEachFileBelowItsHeader()
     {
         Assert.Empty(Merge("jan.xlsx", "feb.xls"));
@@ -129,6 +141,15 @@ public class Form1Tests : IDisposable
         Assert.Equal(new object[] { "张三", "李四", "王五", "赵六", "钱七" }, Column(0));
         Assert.Equal("11010119850202567X", Column(1)[1]);
         Assert.Equal("5", form.ToolStripStatusLabel1.Text);
+    }
+
+    [Fact]
+    public void SimpleMerge_SheetWithNoHeaderFoundInLastColumn_IsKeptAsRead()
+    {
+        // short.xlsx has three rows and an empty last column, after jan.xlsx whose header is its second row
+        Assert.Empty(Merge("jan.xlsx", "short.xlsx"));
+        Assert.Equal(new[] { "姓名", "身份证号", "部门", "电话", "F1", "F2", "F3", "F4", "F5" }, form.DataGridView1.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+        Assert.Equal(new object[] { DBNull.Value, DBNull.Value, "姓名", "孙八", "周九" }, Column(4));
     }
 
     [Fact]
@@ -181,6 +202,28 @@ public class Form1Tests : IDisposable
             "王五,\"\t310101199203034321\",技术部,13900000003,\r\n" +
             "赵六,\"\t440301198804045678\",人事部,13900000004,\r\n" +
             "钱七,\"\t320102199505056789\",销售部,13900000005,\r\n", csv);
+    }
+
+    [Fact]
+    public void Export_QuotesValuesWithCommaQuoteOrLineBreak()
+    {
+        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+        Merge("memo.xlsx", "memo.xlsx");
+        Answer(form.Button7.PerformClick, Pick(file, "Save"), Press("OK"));
+        var csv = File.ReadAllText(file, Encoding.GetEncoding("GB2312"));
+        File.Delete(file);
+        var rows = "孙八,\"销售部,北京\",\"说\"\"好\"\"\",\r\n周九,技术部,\"第一行\n第二行\",\r\n";
+        Assert.Equal("姓名,部门,备注,\r\n" + rows + rows, csv);
+    }
+
+    [Fact]
+    public void Export_CancelledOrNotCsv_WritesNothingAndTellsNoSuccess()
+    {
+        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+        Merge("jan.xlsx", "feb.xls");
+        Assert.Equal(new[] { "文件保存到" }, Answer(form.Button7.PerformClick, Press("Cancel")));
+        Assert.Equal(new[] { "文件保存到" }, Answer(form.Button7.PerformClick, Pick(file, "Save")));
+        Assert.False(File.Exists(file));
     }
 
     [Fact]
