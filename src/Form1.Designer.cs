@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
-using WindowsApplication1;
 
 using Microsoft.VisualBasic.CompilerServices;
 namespace WindowsApplication1

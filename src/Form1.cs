@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using WindowsApplication1;
 
 namespace WindowsApplication1
 {
@@ -72,9 +71,9 @@ namespace WindowsApplication1
                     return flag;
                 }
 
-                ToolStripProgressBar1.Maximum = Information.UBound((Array)myfile, 1);
+                ToolStripProgressBar1.Maximum = Information.UBound(myfile, 1);
                 var ds = new DataSet();
-                for (int x = 0, loopTo = Information.UBound((Array)myfile, 1); x <= loopTo; x++)
+                for (int x = 0, loopTo = Information.UBound(myfile, 1); x <= loopTo; x++)
                 {
                     string strConn = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + myfile[x] + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
                     using (var cn = new OleDbConnection(strConn))
@@ -113,7 +112,7 @@ namespace WindowsApplication1
                 }
 
                 ToolStripProgressBar1.Value = 0;
-                for (int m = 1, loopTo3 = Information.UBound((Array)myfile, 1); m <= loopTo3; m++)
+                for (int m = 1, loopTo3 = Information.UBound(myfile, 1); m <= loopTo3; m++)
                 {
                     ds.Tables[0].Merge(ds.Tables[m]);
                     ToolStripProgressBar1.Value = m;
@@ -158,9 +157,9 @@ namespace WindowsApplication1
                 else
                 {
                     WebBrowser1.Visible = true;
-                    p = (int)Math.Round(Microsoft.VisualBasic.Conversion.Int((filecount - 1) / (double)50) + 1d);
+                    p = (int)Math.Round(Conversion.Int((filecount - 1) / 50d) + 1d);
                     if (DataGridView1.RowCount - filecount * 200 > 10000)
-                        p = (int)Math.Round(p + Microsoft.VisualBasic.Conversion.Int((DataGridView1.RowCount - filecount * 200) / (double)10000));
+                        p = (int)Math.Round(p + Conversion.Int((DataGridView1.RowCount - filecount * 200) / 10000d));
                     p = p * 100;
                     WebBrowser1.Navigate("http://www.merge-helper.example/Wxpay/example/native.php?baobei=新电子表格合并助手&money=" + Conversions.ToString(p));
                 }
@@ -225,7 +224,7 @@ namespace WindowsApplication1
                         for (int p = 0, loopTo3 = DataGridView1.Rows.Count - 2; p <= loopTo3; p++)
                         {
                             for (int q = 0, loopTo4 = DataGridView1.ColumnCount - 1; q <= loopTo4; q++)
-                                str_header = Conversions.ToString(str_header + csvField(Convert.ToString(DataGridView1.Rows[p].Cells[q].Value)) + ","); // '每行数据之间用"，"隔，这样Excel读出来才能区分列，如果要导出txt文件，请用“\t“隔开
+                                str_header = str_header + csvField(Convert.ToString(DataGridView1.Rows[p].Cells[q].Value)) + ","; // '每行数据之间用"，"隔，这样Excel读出来才能区分列，如果要导出txt文件，请用“\t“隔开
                             str_header = str_header + "\r\n"; // '末行用回车结尾
                         }
                     }
