@@ -52,12 +52,12 @@ namespace WindowsApplication1
             }
             else
             {
-                read_Exdel(myfile[0]);
+                read_Excel(myfile[0]);
                 DataGridView1.Refresh();
             }
         }
 
-        private bool read_Exdel(string filePath)
+        private bool read_Excel(string filePath)
         {
             int l_title = 0;
             var flag = false;
