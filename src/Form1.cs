@@ -170,7 +170,7 @@ namespace WindowsApplication1
         {
             string fileName;
             string str;
-            string str_header;
+            string str_csv;
             int csvnum;
             try
             {
@@ -189,16 +189,16 @@ namespace WindowsApplication1
 
                 if (Operators.CompareString(Strings.Right(fileName, 4), ".csv", false) == 0) // '“CSV文件”另存为“ANSI编码的CSV文件
                 {
-                    str_header = "";
+                    str_csv = "";
                     csvnum = -1;
                     for (int loopTo = DataGridView1.ColumnCount - 1, m = 0; m <= loopTo; m++)
                     {
-                        str_header = str_header + csvField(DataGridView1.Columns[m].Name) + ",";
+                        str_csv = str_csv + csvField(DataGridView1.Columns[m].Name) + ",";
                         if (Operators.CompareString(Strings.Left(Strings.Trim(DataGridView1.Columns[m].Name), 3), "身份证", false) == 0)
                             csvnum = m;
                     }
 
-                    str_header = str_header + "\r\n";
+                    str_csv = str_csv + "\r\n";
                     if (csvnum > -1)
                     {
                         // '如果csvnum>-1就说明有身份证列，身份证一般都是18-19位的数字，但是excel会把相同刑事按科学计数法显示
@@ -213,10 +213,10 @@ namespace WindowsApplication1
                                     str = "\"\t" + str.Replace("\"", "\"\"") + "\"";
                                 else
                                     str = csvField(str);
-                                str_header = str_header + str + ",";
+                                str_csv = str_csv + str + ",";
                             }
 
-                            str_header = str_header + "\r\n";
+                            str_csv = str_csv + "\r\n";
                         }
                     }
                     else
@@ -224,12 +224,12 @@ namespace WindowsApplication1
                         for (int p = 0, loopTo3 = DataGridView1.Rows.Count - 2; p <= loopTo3; p++)
                         {
                             for (int q = 0, loopTo4 = DataGridView1.ColumnCount - 1; q <= loopTo4; q++)
-                                str_header = str_header + csvField(Convert.ToString(DataGridView1.Rows[p].Cells[q].Value)) + ","; // '每行数据之间用"，"隔，这样Excel读出来才能区分列，如果要导出txt文件，请用“\t“隔开
-                            str_header = str_header + "\r\n"; // '末行用回车结尾
+                                str_csv = str_csv + csvField(Convert.ToString(DataGridView1.Rows[p].Cells[q].Value)) + ","; // '每行数据之间用"，"隔，这样Excel读出来才能区分列，如果要导出txt文件，请用“\t“隔开
+                            str_csv = str_csv + "\r\n"; // '末行用回车结尾
                         }
                     }
 
-                    writeTxt(fileName, str_header);
+                    writeTxt(fileName, str_csv);
                     Interaction.MsgBox("导出完毕！保存位置：" + fileName, MsgBoxStyle.OkOnly);
                 }
             }
